@@ -134,7 +134,13 @@ namespace UnityEngine.SceneManagement
             loads.Add((sceneName, mode));
             foreach (GameObject go in Engine.scene)
             {
-                if (mode == LoadSceneMode.Single && !go.keepOnLoad)
+                // An object kept on load keeps its children with it.
+                Transform root = go.transform;
+                while (root.parent != null)
+                {
+                    root = root.parent;
+                }
+                if (mode == LoadSceneMode.Single && !root.gameObject.keepOnLoad)
                 {
                     Object.Destroy(go);
                 }
