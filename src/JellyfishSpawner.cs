@@ -185,10 +185,10 @@ public class JellyfishSpawner : MonoBehaviour
                 if (Physics.Raycast(candidatePosition, directions, out hit, 20f, collisionLayers))
                 {
                     // Hit a surface, position above it
-                    Vector3 adjustedPosition = candidatePosition + (directions.normalized * spawnHeightOffset);
+                    Vector3 adjustedPosition = hit.point + (hit.normal * spawnHeightOffset);
                     
-                    // Check if this modified position is still within water bounds
-                    if (IsInsideWaterBounds(adjustedPosition))
+                    // Check if this modified position is still within water bounds and clear
+                    if (IsInsideWaterBounds(adjustedPosition) && !Physics.CheckSphere(adjustedPosition, collisionCheckRadius, collisionLayers))
                     {
                         return adjustedPosition;
                     }

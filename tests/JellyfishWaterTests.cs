@@ -70,6 +70,24 @@ public class JellyfishWaterTests : SceneTest
     }
 
     [Fact]
+    public void SpawnedJellyfishKeepClearOfARock()
+    {
+        Random.InitState(1);
+        JellyfishSpawner spawner = Water(8);
+        spawner.spawnHeightOffset = 1.5f;
+        BoxCollider rock = Add<BoxCollider>("Rock");
+        rock.transform.position = new Vector3(0f, -2.5f, 0f);
+        rock.size = new Vector3(10f, 1f, 10f);
+        Frames(1);
+
+        for (int i = 0; i < 8; i++)
+        {
+            Vector3 position = spawner.SpawnSpecificJellyfish(0).transform.position;
+            Assert.True(Vector3.Distance(rock.bounds.ClosestPoint(position), position) > spawner.collisionCheckRadius, position.ToString());
+        }
+    }
+
+    [Fact]
     public void SpawnerWithoutWaterOrPrefabSpawnsNothing()
     {
         JellyfishSpawner noWater = Water(1);

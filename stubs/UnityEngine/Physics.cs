@@ -50,6 +50,7 @@ namespace UnityEngine
     {
         public Collider collider;
         public Vector3 point;
+        public Vector3 normal;
         public float distance;
 
         public Transform transform => collider.transform;
@@ -102,10 +103,10 @@ namespace UnityEngine
             Vector3 unit = direction.normalized;
             foreach (Collider collider in Colliders(layerMask))
             {
-                if (Enters(collider.bounds, origin, unit, out float distance) && distance <= maxDistance
+                if (Enters(collider.bounds, origin, unit, out float distance, out Vector3 normal) && distance <= maxDistance
                     && (hitInfo.collider == null || distance < hitInfo.distance))
                 {
-                    hitInfo = new RaycastHit { collider = collider, point = origin + unit * distance, distance = distance };
+                    hitInfo = new RaycastHit { collider = collider, point = origin + unit * distance, normal = normal, distance = distance };
                 }
             }
             return hitInfo.collider != null;
@@ -137,10 +138,12 @@ namespace UnityEngine
             }
         }
 
-        // Slab test: the distance at which the ray enters the box, if it starts outside and enters.
-        static bool Enters(Bounds box, Vector3 origin, Vector3 direction, out float distance)
+        // Slab test: the distance at which the ray enters the box, if it starts outside and enters,
+        // and the outward normal of the face it enters through.
+        static bool Enters(Bounds box, Vector3 origin, Vector3 direction, out float distance, out Vector3 normal)
         {
             float near = float.NegativeInfinity, far = float.PositiveInfinity;
+            normal = Vector3.zero;
             for (int axis = 0; axis < 3; axis++)
             {
                 float low = box.min[axis], high = box.max[axis];
@@ -153,7 +156,11 @@ namespace UnityEngine
                     continue;
                 }
                 float t1 = (low - origin[axis]) / direction[axis], t2 = (high - origin[axis]) / direction[axis];
-                near = MathF.Max(near, MathF.Min(t1, t2));
+                if (MathF.Min(t1, t2) > near)
+                {
+                    near = MathF.Min(t1, t2);
+                    normal = new Vector3(axis == 0 ? 1f : 0f, axis == 1 ? 1f : 0f, axis == 2 ? 1f : 0f) * -MathF.Sign(direction[axis]);
+                }
                 far = MathF.Min(far, MathF.Max(t1, t2));
             }
             distance = near;
