@@ -69,7 +69,6 @@ public class PlayerHarpoon : MonoBehaviour
                 Debug.DrawRay(playerCamera.transform.position, playerCamera.transform.forward * harpoonRange, Color.yellow);
             }
             
-            // Each click starts another pull coroutine; earlier pulls keep running alongside it.
             if (Input.GetMouseButtonDown(0)) // Left click to fire
             {
                 FireHarpoon();
@@ -108,7 +107,9 @@ public class PlayerHarpoon : MonoBehaviour
             // Draw the harpoon line to the target point
             ShowHarpoonLine(hit.point);
             
-            // Start pulling coroutine
+            // Start pulling coroutine; a new pull replaces an earlier pull or line flash, which
+            // would otherwise move the player too or hide this line
+            StopAllCoroutines();
             StartCoroutine(PullToTarget(hit.point));
         }
         else

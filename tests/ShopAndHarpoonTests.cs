@@ -85,6 +85,27 @@ public class ShopAndHarpoonTests : SceneTest
     }
 
     [Fact]
+    public void ASecondShotReplacesTheRunningPull()
+    {
+        PlayerHarpoon harpoon = Diver();
+        Add<BoxCollider>("Rock").transform.position = new Vector3(0f, 0f, 20f);
+        Add<BoxCollider>("Reef").transform.position = new Vector3(0f, 0f, -20f);
+        Frames(1);
+        harpoon.EnableHarpoon();
+        Input.PressMouseButton(0);
+        Frames(3);
+
+        harpoon.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
+        Input.PressMouseButton(0);
+        Frames(5);
+        Assert.True(harpoon.harpoonLine.enabled);
+        Frames(20);
+
+        Assert.False(harpoon.harpoonLine.enabled);
+        Assert.InRange(harpoon.transform.position.z, -19.5f, -17.5f);
+    }
+
+    [Fact]
     public void HarpoonIgnoresClicksUntilBoughtAndAMissFlashesTheLine()
     {
         PlayerHarpoon harpoon = Diver();

@@ -50,6 +50,8 @@ namespace UnityEngine
             }
         }
 
+        internal static void StopRoutines(MonoBehaviour owner) => routines.RemoveAll(routine => routine.owner == owner);
+
         static bool Resume(Routine routine)
         {
             if (!routine.body.MoveNext())

@@ -236,6 +236,8 @@ namespace UnityEngine
     {
         public void StartCoroutine(IEnumerator routine) => Engine.StartRoutine(this, routine);
 
+        public void StopAllCoroutines() => Engine.StopRoutines(this);
+
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
     }
 
