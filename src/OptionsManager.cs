@@ -37,7 +37,7 @@ public class OptionsManager : MonoBehaviour
 
     private void InitializeBrightnessSlider()
     {
-        float savedBrightness = PlayerPrefs.GetFloat(BrightnessKey, 1f); // Default to 1
+        float savedBrightness = PlayerPrefs.GetFloat(BrightnessKey, 0.5f); // Default to the midpoint, as reset
         brightnessSlider.value = savedBrightness;
         SetBrightness(savedBrightness);
         brightnessSlider.onValueChanged.AddListener(SetBrightness);

@@ -23,6 +23,9 @@ public class SimpleOptionsMenu : MonoBehaviour
     public Slider volumeSlider;
     public Button exitButton;
 
+    // Remembers whether the cursor was locked before opening so closing can put it back
+    private bool wasLocked = false;
+
     // Initialize singleton
     private void Awake()
     {
@@ -97,11 +100,16 @@ public class SimpleOptionsMenu : MonoBehaviour
             // Pause/unpause game
             Time.timeScale = isOpen ? 0 : 1;
 
+            if (isOpen)
+            {
+                wasLocked = Cursor.lockState == CursorLockMode.Locked;
+            }
+
             // Make cursor visible when menu is open
-            Cursor.visible = isOpen;
-            // Closing always locks the cursor, whatever its state was before opening. Update keeps
-            // running at timeScale 0, so the key still closes the menu.
-            Cursor.lockState = isOpen ? CursorLockMode.None : CursorLockMode.Locked;
+            Cursor.visible = isOpen || !wasLocked;
+            // Closing restores the cursor state from before opening. Update keeps running at
+            // timeScale 0, so the key still closes the menu.
+            Cursor.lockState = isOpen || !wasLocked ? CursorLockMode.None : CursorLockMode.Locked;
         }
     }
 

@@ -58,7 +58,7 @@ public class MenuAndOptionsTests : SceneTest
         PlayerPrefs.SetFloat("MusicVolume", 0.4f);
         OptionsManager options = Options();
         Assert.Equal((0.4f, 0.4f), (options.volumeSlider.value, options.musicPlayer.volume));
-        Assert.Equal((1f, 1.5f), (options.brightnessSlider.value, Screen.brightness));
+        Assert.Equal((0.5f, 1f), (options.brightnessSlider.value, Screen.brightness));
 
         options.volumeSlider.value = 0.2f;
 
@@ -103,6 +103,7 @@ public class MenuAndOptionsTests : SceneTest
         Frames(1);
         Assert.True(copy == null);
         Assert.Same(menu, SimpleOptionsMenu.Instance);
+        Cursor.lockState = CursorLockMode.Locked;
 
         Input.PressKey(KeyCode.Escape);
         Frames(1);
