@@ -127,7 +127,7 @@ public class JellyfishSpawner : MonoBehaviour
     
     /// <summary>
     /// Tries up to maxSpawnAttempts random points, returning the first one clear of collisionLayers
-    /// or a nudged point that stays in the water, with a random point as the last resort.
+    /// or a nudged point that is clear and stays in the water, with a random point as the last resort.
     /// </summary>
     Vector3 FindValidSpawnPosition()
     {

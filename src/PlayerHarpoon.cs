@@ -142,7 +142,7 @@ public class PlayerHarpoon : MonoBehaviour
     
     IEnumerator HideLineAfterDelay(float delay)
     {
-        // After this delay the line is hidden even if a later shot redrew it.
+        // After this delay the line is hidden even if a later miss redrew it; a later hit stops it.
         yield return new WaitForSeconds(delay);
         if (harpoonLine != null)
         {
