@@ -179,10 +179,10 @@ public class JellyfishSpawner : MonoBehaviour
             // Raycast up and around to find a valid surface
             for (int i = 0; i < 6; i++)
             {
-                Vector3 directions = Random.onUnitSphere;
+                Vector3 direction = Random.onUnitSphere;
                 RaycastHit hit;
                 
-                if (Physics.Raycast(candidatePosition, directions, out hit, 20f, collisionLayers))
+                if (Physics.Raycast(candidatePosition, direction, out hit, 20f, collisionLayers))
                 {
                     // Hit a surface, position above it
                     Vector3 adjustedPosition = hit.point + (hit.normal * spawnHeightOffset);
